@@ -33,7 +33,7 @@ public class ui : MonoBehaviour
     }
     public void restartlevel()
     {
-        AdManager.instance.ShowInterstitialAd();
+        AdManager.instance.showInterstitial();
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }
