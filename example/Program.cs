@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public static class Program
 {
     /// <summary>Enough frames for any lift, pour or return to finish.</summary>
-    const int FramesPerCommand = 300;
+    public const int FramesPerCommand = 300;
 
     public static void Main(string[] args)
     {
@@ -88,9 +88,10 @@ public static class Program
     static void Show()
     {
         Console.WriteLine(GameObject.Find("levelnum").GetComponent<Text>().text);
-        for (int i = 0; i < GameObject.Find("tubes").transform.childCount; i++)
+        Transform row = GameObject.Find("tubes").transform;
+        for (int i = 0; i < row.childCount; i++)
         {
-            decider tube = GameObject.Find("tubes").transform.GetChild(i).GetComponent<decider>();
+            decider tube = row.GetChild(i).GetComponent<decider>();
             string lifted = tube.transform.localPosition != tube.firstpos ? " ^" : "";
             Console.WriteLine(tube.name + ": " + string.Join(" ", tube.layers.Select(l => l == null ? "-" : l.name)) + lifted);
         }

@@ -30,7 +30,7 @@ public class JobTests : IDisposable
 
     static void Frames()
     {
-        for (int i = 0; i < 300; i++) Engine.Frame();
+        for (int i = 0; i < Program.FramesPerCommand; i++) Engine.Frame();
     }
 
     static decider Tube(int number) => GameObject.Find(number.ToString()).GetComponent<decider>();
