@@ -224,8 +224,8 @@ public class decider : MonoBehaviour
                 GameObject.Find("decider").GetComponent<checking>().check();
             }
         }
-        // A tube whose four layers share a name is solved. The x latch is never set back here, so
-        // this counts once per tube.
+        // A tube whose four layers share a name is solved. The x latch keeps this to one increment
+        // until a pour takes its top layer.
         if (layers[0] != null && layers[1] != null && layers[2] != null && layers[3] != null && x == true)
         {
             if (layers[0].name == layers[1].name && layers[1].name == layers[2].name && layers[2].name == layers[3].name)
@@ -236,6 +236,12 @@ public class decider : MonoBehaviour
                 GameObject.Find("decider").GetComponent<checking>().check();
             }
             
+        }
+        if (layers[3] == null && x == false)
+        {
+            x = true;
+            GameObject.Find("decider").GetComponent<checking>().noofoktesttude = GameObject.Find("decider").GetComponent<checking>().noofoktesttude - 1;
+            GameObject.Find("decider").GetComponent<checking>().check();
         }
     }
 

@@ -11,9 +11,9 @@ public class ui : MonoBehaviour
     }
     public void nextlevel()
     {
-        // Past level 50 the counter keeps rising, but a random scene with build index 1 to 50
+        // From level 50 on the counter keeps rising, but a random scene with build index 1 to 50
         // loads; Range's upper bound is exclusive.
-        if (PlayerPrefs.GetInt("level") > 50)
+        if (PlayerPrefs.GetInt("level") >= 50)
         {
             PlayerPrefs.SetInt("level",PlayerPrefs.GetInt("level")+1);
             SceneManager.LoadScene(UnityEngine.Random.Range(1, 51));

@@ -96,6 +96,15 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void PouringFromASolvedTubeTakesBackItsCount()
+    {
+        Launch("blue,blue,blue,blue", "-", "red");
+        Tap(1, 2);
+        Assert.Equal(2, GameObject.Find("decider").GetComponent<checking>().noofoktesttude);
+        Assert.False(Complete());
+    }
+
+    [Fact]
     public void NextLevelSavesAndLoadsTheFollowingScene()
     {
         Launch("red");
@@ -141,15 +150,17 @@ public class JobTests : IDisposable
         Assert.True(Tube(from).button.activeSelf);
     }
 
-    [Fact]
-    public void PastLevelFiftyARandomSceneLoadsAndTheLevelKeepsRising()
+    [Theory]
+    [InlineData(50)] // the last scene: the next level is past 50
+    [InlineData(60)]
+    public void PastLevelFiftyARandomSceneLoadsAndTheLevelKeepsRising(int level)
     {
-        PlayerPrefs.SetInt("level", 60);
+        PlayerPrefs.SetInt("level", level);
         Launch("red");
         Assert.InRange(SceneManager.GetActiveScene().buildIndex, 1, 50);
         Screen().nextlevel();
         Frames();
-        Assert.Equal(61, PlayerPrefs.GetInt("level"));
+        Assert.Equal(level + 1, PlayerPrefs.GetInt("level"));
         Assert.InRange(SceneManager.GetActiveScene().buildIndex, 1, 50);
     }
 }
