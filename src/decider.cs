@@ -61,7 +61,7 @@ public class decider : MonoBehaviour
         down=false;
         // Relies on a fixed child layout: child 0 empty overlay, 1 and 2 left and right pour
         // streams, 3 the container, 4 the solved effect.
-        button=this.transform.GetChild(3).transform.GetChild(0).transform.GetChild(4).gameObject;
+        button=this.transform.GetChild(3).GetChild(0).GetChild(4).gameObject;
         poses = this.GetComponent<RectTransform>();
         topposition = new Vector3(poses.localPosition.x, poses.localPosition.y+100, poses.localPosition.z);
         downposition = new Vector3(poses.localPosition.x, poses.localPosition.y, poses.localPosition.z);
@@ -69,10 +69,10 @@ public class decider : MonoBehaviour
         moveup = false;
         movedown = false;
         noofempty = 0;
-        container = this.transform.GetChild(3).transform.GetChild(0).gameObject;
+        container = this.transform.GetChild(3).GetChild(0).gameObject;
         countcolor();
         transfer = false;
-        empty = this.transform.GetChild(0).transform.gameObject;
+        empty = this.transform.GetChild(0).gameObject;
         empty.SetActive(false);
         effect = this.transform.GetChild(4).gameObject;
         effect.SetActive(false);
@@ -263,7 +263,7 @@ public class decider : MonoBehaviour
             othernoofempty = othertube.GetComponent<decider>().noofempty;
             // A pour is allowed onto an empty target or onto a matching top colour; layers are
             // compared by object name.
-            if ((OtherTopColor == null) || (TopColor.name.ToString() == OtherTopColor.name.ToString()))
+            if ((OtherTopColor == null) || (TopColor.name == OtherTopColor.name))
             {
 
 
@@ -273,22 +273,22 @@ public class decider : MonoBehaviour
                 if (othernoofempty == 4 || OtherTopColor == null)
                 {
                     checkside();
-                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(0).gameObject.transform.Find(TopColor.gameObject.name.ToString()).GetComponent<Image>();
+                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(0).Find(TopColor.name).GetComponent<Image>();
                 }
                else if (othernoofempty == 1)
                 {
                     checkside();
-                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(3).gameObject.transform.Find(TopColor.gameObject.name.ToString()).GetComponent<Image>();
+                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(3).Find(TopColor.name).GetComponent<Image>();
                 }
                 else if (othernoofempty == 2)
                 {
                     checkside();
-                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(2).gameObject.transform.Find(TopColor.gameObject.name.ToString()).GetComponent<Image>();
+                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(2).Find(TopColor.name).GetComponent<Image>();
                 }
                 else if (othernoofempty == 3)
                 {
                     checkside();
-                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(1).gameObject.transform.Find(TopColor.gameObject.name.ToString()).GetComponent<Image>();
+                    otherfill = othertube.GetComponent<decider>().container.transform.GetChild(1).Find(TopColor.name).GetComponent<Image>();
                 }
                 else if (othernoofempty == 0)
                 {
@@ -351,11 +351,11 @@ public class decider : MonoBehaviour
         // With more than five container children, i would run past the four-slot layers array.
         for (int i = 0; i < container.transform.childCount - 1; i++)
         {
-            for(int j=0;j<container.transform.GetChild(i).transform.childCount; j++)
+            for(int j=0;j<container.transform.GetChild(i).childCount; j++)
             {
-                if (container.transform.GetChild(i).transform.GetChild(j).GetComponent<Image>().fillAmount > 0)
+                if (container.transform.GetChild(i).GetChild(j).GetComponent<Image>().fillAmount > 0)
                 {
-                    layers[i] = container.transform.GetChild(i).transform.GetChild(j).gameObject;
+                    layers[i] = container.transform.GetChild(i).GetChild(j).gameObject;
                     
                    
                 }

@@ -12,7 +12,7 @@ public class raysender : MonoBehaviour
         {
             // Only taps on a UI object named "Button" count; its great-grandparent is taken as the
             // tube.
-            if (EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.transform.name == "Button")
+            if (EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.name == "Button")
             {
                 if(TestTube1 == null)
                 {
