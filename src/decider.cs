@@ -60,7 +60,7 @@ public class decider : MonoBehaviour
         y = true;
         down=false;
         // Relies on a fixed child layout: child 0 empty overlay, 1 and 2 left and right pour
-        // streams, 3 the container, 4 the solved effect.
+        // streams, 3 the container's holder, 4 the solved effect.
         button=this.transform.GetChild(3).GetChild(0).GetChild(4).gameObject;
         poses = this.GetComponent<RectTransform>();
         topposition = new Vector3(poses.localPosition.x, poses.localPosition.y+100, poses.localPosition.z);
